@@ -1,0 +1,18 @@
+using System.Threading.Tasks;
+using Melteria.Shared.Sms;
+using Volo.Abp.Sms;
+
+namespace Melteria.Shared.Sms;
+
+public abstract class SmsSenderBase<TConfiguration> : ISmsSender, IConfigurableSmsSender
+    where TConfiguration : SmsProviderConfiguration
+{
+    public TConfiguration Configuration { get; set; } = null!;
+
+    public virtual void Configure(SmsProviderConfiguration configuration)
+    {
+        Configuration = (TConfiguration)configuration;
+    }
+
+    public abstract Task SendAsync(SmsMessage smsMessage);
+}
