@@ -3,8 +3,10 @@ using Melteria.Shared.UrlShorten;
 using Melteria.Shared.VictoryLinkSmsProvider;
 using Melteria.Shared.EpushSmsProvider;
 using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp.Application;
 using Volo.Abp.Modularity;
+using Volo.Abp.Sms;
 
 namespace Melteria.Shared;
 
@@ -42,5 +44,7 @@ public class sharedApplicationModule : AbpModule
                 vl.TestNumber = configuration["SmsProviders:Epush:TestNumber"] ?? string.Empty;
             });
         });
+        context.Services.AddKeyedTransient<ISmsSender, VictoryLinkSmsSender>("victorylink");
+        context.Services.AddKeyedTransient<ISmsSender, EpushSmsSender>("epush");
     }
 }

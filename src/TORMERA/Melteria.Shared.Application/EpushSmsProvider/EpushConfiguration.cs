@@ -1,0 +1,5 @@
+using Melteria.Shared.Sms;
+
+namespace Melteria.Shared.EpushSmsProvider;
+
+public class EpushConfiguration : SmsProviderConfiguration;

@@ -1,0 +1,3 @@
+namespace Melteria.Shared.Localization;
+
+public class sharedResource;

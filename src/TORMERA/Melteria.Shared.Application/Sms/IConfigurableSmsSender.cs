@@ -1,0 +1,6 @@
+namespace Melteria.Shared.Sms;
+
+public interface IConfigurableSmsSender
+{
+    void Configure(SmsProviderConfiguration configuration);
+}

@@ -1,0 +1,8 @@
+using Volo.Abp.Sms;
+
+namespace Melteria.Shared.SMS;
+
+public interface ISmsProviderFactory
+{
+    ISmsSender Create(string providerName);
+}

@@ -1,0 +1,6 @@
+namespace Melteria.Shared.UrlShorten;
+
+public interface IUrlShorten
+{
+    Task<string> Shorten(string url);
+}

@@ -1,0 +1,5 @@
+using Melteria.Shared.Sms;
+
+namespace Melteria.Shared.VictoryLinkSmsProvider;
+
+public class VictoryLinkConfiguration : SmsProviderConfiguration;
