@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Melteria.Shared.Sms;
 using Volo.Abp.Sms;
 
 namespace Melteria.Shared.Sms;

@@ -1,4 +1,3 @@
-using Melteria.Shared.UrlShorten;
 using Microsoft.Extensions.Options;
 using System;
 using System.Collections.Generic;
@@ -23,15 +22,13 @@ public class YourlsUrlShortenProvider : IUrlShorten, ITransientDependency
     }
     public async Task<string> Shorten(string url)
     {
-        var unixTimestamp = (int)DateTime.UtcNow.Subtract(new DateTime(1970, 1, 1)).TotalSeconds;
+        var unixTimestamp = (int)DateTime.UtcNow.Subtract(DateTime.UnixEpoch).TotalSeconds;
         var request = $"yourls-api.php?timestamp={unixTimestamp}&signature={CreateMD5(unixTimestamp.ToString()+UrlShortenConfiguration.Token)}&action=shorturl&format=json&url={HttpUtility.UrlEncode(url)}";
         var client = HttpClientFactory.CreateClient();
         client.BaseAddress = new Uri(UrlShortenConfiguration.BaseUrl);
         var response = await client.GetAsync(request).ConfigureAwait(false);
         var json = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-        var shortUrl = GetJsonValue(json, "shorturl");
-
-        return shortUrl;
+        return GetJsonValue(json, "shorturl");
     }
 
     private string CreateMD5(string input)
@@ -39,7 +36,7 @@ public class YourlsUrlShortenProvider : IUrlShorten, ITransientDependency
         // Use input string to calculate MD5 hash
         using (MD5 md5 = MD5.Create())
         {
-            byte[] inputBytes = System.Text.Encoding.ASCII.GetBytes(input);
+            byte[] inputBytes = Encoding.ASCII.GetBytes(input);
             byte[] hashBytes = md5.ComputeHash(inputBytes);
 
             StringBuilder sb = new StringBuilder();
