@@ -6,7 +6,7 @@ using Volo.Abp;
 using Volo.Abp.Sms;
 
 [TestClass]
-public class JobTests
+public class SharedApplicationModuleTests
 {
     [ClassInitialize]
     public static Task Start(TestContext _) => Stubs.Gateway.StartAsync("http://127.0.0.1:5080/", "melteria");
